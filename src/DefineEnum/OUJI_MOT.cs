@@ -1,0 +1,60 @@
+namespace DefineEnum
+{
+	/// <summary>
+	/// None is -1, so a default-initialised field reads as STOP1, not None.
+	/// </summary>
+	public enum OUJI_MOT
+	{
+		None = -1,
+		OUJI_MOT_STOP1 = 0,
+		OUJI_MOT_STOP2 = 1,
+		OUJI_MOT_WALK_SLOW = 2,
+		OUJI_MOT_WALK_F = 3,
+		OUJI_MOT_WALK_B = 4,
+		OUJI_MOT_WALK_R_SIDE = 5,
+		OUJI_MOT_WALK_L_SIDE = 6,
+		OUJI_MOT_DASH_START = 7,
+		OUJI_MOT_DASH = 8,
+		OUJI_MOT_DASH_END = 9,
+		OUJI_MOT_SLOPE = 10,
+		OUJI_MOT_ROLLDOWN = 11,
+		OUJI_MOT_ROLLDOWN_TURN = 12,
+		OUJI_MOT_HABIT_F = 13,
+		OUJI_MOT_HABIT_R = 14,
+		OUJI_MOT_HABIT_L = 15,
+		OUJI_MOT_TURN_L = 16,
+		OUJI_MOT_TURN_R = 17,
+		OUJI_MOT_BRAKE_F = 18,
+		OUJI_MOT_BRAKE_B = 19,
+		OUJI_MOT_BRAKE_L = 20,
+		OUJI_MOT_BRAKE_R = 21,
+		OUJI_MOT_WATER = 22,
+		OUJI_MOT_LOOKUP = 23,
+		OUJI_MOT_JUMP_START = 24,
+		OUJI_MOT_JUMP = 25,
+		OUJI_MOT_PHOTO = 26,
+		OUJI_MOT_STAIRS = 27,
+		OUJI_MOT_LOOK_AROUND = 28,
+		OUJI_MOT_REST = 29,
+		OUJI_MOT_SURPRISE = 30,
+		OUJI_MOT_SHOCK = 31,
+		OUJI_MOT_HANG = 32,
+		OUJI_MOT_PRESENT = 33,
+		OUJI_MOT_RESTIVE = 34,
+		OUJI_MOT_PLESURE = 35,
+		OUJI_MOT_VEX = 36,
+		OUJI_MOT_WASHTUB = 37,
+		OUJI_MOT_PAIN = 38,
+		OUJI_MOT_BYE = 39,
+		OUJI_MOT_HABIT_B = 40,
+		OUJI_MOT_SELECT_WALK = 41,
+		OUJI_MOT_SELECT_FLY = 42,
+		OUJI_MOT_REST_START = 43,
+		OUJI_MOT_ATTACK = 44,
+		OUJI_MOT_SHOCK_STAY = 45,
+		/// <summary>
+		/// OUJI_MOT_MAX equals the count of motions, 0 to 45.
+		/// </summary>
+		OUJI_MOT_MAX = 46
+	}
+}
