@@ -1,5 +1,3 @@
-using StartsMover;
-
 namespace PMod
 {
 	/// <summary>
@@ -8,9 +6,9 @@ namespace PMod
 	public struct PlanetChangeEventData
 	{
 		/// <summary>
-		/// The type comes from the StartsMover namespace.
+		/// The type is nested in the game's StartsMover class.
 		/// </summary>
-		public STAR_KIND starKind;
+		public StartsMover.STAR_KIND starKind;
 
 		public bool fastest;
 	}

@@ -66,10 +66,10 @@ namespace PMod.Overworld
         public ImportPbManager()
         {
             var listenerId = GetType().ToString();
-            eventBus.On<StartsMover>(STARTS_MOVER_EVENT.OVERWORLD_START, listenerId, 0, OnOverworldStart);
-            eventBus.On<PlanetChangeEventData>(PLANET_CHANGE_EVENT.OVERWORLD_PLANET_CHANGE, listenerId, 0, OnPlanetChange);
-            eventBus.On<RunID>(RUN_ID_EVENT.OVERWORLD_MISSION_HOVER, listenerId, 0, OnMissionHover);
-            eventBus.On<EarchObject>(EARCH_OBJECT_EVENT.OVERWORLD_EARCH_OBJ_EXIT, listenerId, 0, OnEarchObjectExit);
+            eventBus.On(STARTS_MOVER_EVENT.OVERWORLD_START, listenerId, 0, OnOverworldStart);
+            eventBus.On(PLANET_CHANGE_EVENT.OVERWORLD_PLANET_CHANGE, listenerId, 0, OnPlanetChange);
+            eventBus.On(RUN_ID_EVENT.OVERWORLD_MISSION_HOVER, listenerId, 0, OnMissionHover);
+            eventBus.On(EARCH_OBJECT_EVENT.OVERWORLD_EARCH_OBJ_EXIT, listenerId, 0, OnEarchObjectExit);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace PMod.Overworld
                     value = importedValue,
                     valid = AbstractScore.ParseImport(runId.GetScoreTag(), importedValue) != null,
                 };
-                eventBus.Emit<StringEventData>(STRING_EVENT.OVERWORLD_PB_IMPORT_VALUE_CHANGE, eventData);
+                eventBus.Emit(STRING_EVENT.OVERWORLD_PB_IMPORT_VALUE_CHANGE, eventData);
             }
         }
 

@@ -15,8 +15,8 @@ namespace PMod.Overworld
         public MonoTextureManager()
         {
             var listenerId = GetType().ToString();
-            eventBus.On<RunID>(RUN_ID_EVENT.OVERWORLD_CATEGORY_CHANGE, listenerId, 0, SetActiveMonoTexture);
-            eventBus.On<RunID>(RUN_ID_EVENT.OVERWORLD_MISSION_HOVER, listenerId, 0, SetActiveMonoTexture);
+            eventBus.On(RUN_ID_EVENT.OVERWORLD_CATEGORY_CHANGE, listenerId, 0, SetActiveMonoTexture);
+            eventBus.On(RUN_ID_EVENT.OVERWORLD_MISSION_HOVER, listenerId, 0, SetActiveMonoTexture);
         }
 
         private void SetActiveMonoTexture(RunID runId)

@@ -119,7 +119,7 @@ namespace PMod.Overworld
             this.startsMover = startsMover;
             // startsMover is stored before the event, because listeners read it through this
             // object.
-            eventBus.Emit<StartsMover>(STARTS_MOVER_EVENT.OVERWORLD_START, startsMover);
+            eventBus.Emit(STARTS_MOVER_EVENT.OVERWORLD_START, startsMover);
         }
 
         public void ChangePlanet(PlanetChangeEventData data)
@@ -133,7 +133,7 @@ namespace PMod.Overworld
             // Category state is updated first so ActiveRunID reflects the newly hovered mission in
             // the event.
             activeCategoryManager.OnMissionHover(mission);
-            eventBus.Emit<RunID>(RUN_ID_EVENT.OVERWORLD_MISSION_HOVER, ActiveRunID());
+            eventBus.Emit(RUN_ID_EVENT.OVERWORLD_MISSION_HOVER, ActiveRunID());
         }
 
         public void ConfirmMission(DefineEnum.GAMEINFO_MIS mission)
@@ -142,13 +142,13 @@ namespace PMod.Overworld
             // Captured at confirm so that later hovers do not change which run counts as last
             // played.
             lastPlayedRun = ActiveRunID();
-            eventBus.Emit<RunID>(RUN_ID_EVENT.OVERWORLD_MISSION_CONFIRM, lastPlayedRun);
+            eventBus.Emit(RUN_ID_EVENT.OVERWORLD_MISSION_CONFIRM, lastPlayedRun);
         }
 
         public void EnterEarchObject(EarchObject eObject)
         {
             hoveredEarchObject = eObject;
-            eventBus.Emit<EarchObject>(EARCH_OBJECT_EVENT.OVERWORLD_EARCH_OBJ_ENTER, eObject);
+            eventBus.Emit(EARCH_OBJECT_EVENT.OVERWORLD_EARCH_OBJ_ENTER, eObject);
         }
 
         public void ExitEarchObject(EarchObject eObject)
@@ -156,7 +156,7 @@ namespace PMod.Overworld
             hoveredEarchObject = null;
             // Hover state is cleared before the exit event, so listeners see no active mission.
             activeCategoryManager.OnEarchObjectExit();
-            eventBus.Emit<EarchObject>(EARCH_OBJECT_EVENT.OVERWORLD_EARCH_OBJ_EXIT, eObject);
+            eventBus.Emit(EARCH_OBJECT_EVENT.OVERWORLD_EARCH_OBJ_EXIT, eObject);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MyGame;
+using InputStatus = MyGame.InputStatus;
 using PMod.Category;
 using PMod.Debug;
 using PMod.Save;

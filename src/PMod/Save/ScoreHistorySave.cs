@@ -28,7 +28,7 @@ public struct RunScoreHistory {
 	}
 }
 
-public class ScoreHistorySave : SingletonMonoBehaviour<PBHistorySave> {
+public class ScoreHistorySave : SingletonMonoBehaviour<ScoreHistorySave> {
 	private XmlSaveFile saveFile = XmlSaveFile.Instance;
 	private ILStatsSave ilStats = ILStatsSave.Instance;
 

@@ -33,7 +33,7 @@ namespace PMod.Simulation {
 
         public SimulationMemory() {
             string className = this.GetType().ToString();
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, new System.Action(AfterPhysicsStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, new System.Action(AfterPhysicsStart));
         }
 
         /// <summary>

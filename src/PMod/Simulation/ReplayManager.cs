@@ -16,7 +16,7 @@ namespace PMod.Simulation {
         /// </summary>
         public ReplayManager() {
             string className = this.GetType().ToString();
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, new System.Action(OnPhysicsStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, new System.Action(OnPhysicsStart));
         }
 
         public void OnPhysicsStart() {

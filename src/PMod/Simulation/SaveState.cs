@@ -3,9 +3,9 @@ using DefineEnum;
 namespace PMod.Simulation
 {
 	/// <summary>
-	/// The data segment is a byte array, so copying the struct shares the array.
+	/// The data segment is a byte array, shared by every reference to the state.
 	/// </summary>
-	internal struct SaveState
+	internal class SaveState
 	{
 		public GAMEINFO_MIS mission;
 

@@ -1,5 +1,6 @@
 using System;
 using MyGame;
+using InputStatus = MyGame.InputStatus;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -50,9 +51,9 @@ namespace PMod.Simulation {
         public SaveStateManager() {
             string className = this.GetType().ToString();
 
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, new System.Action(OnPhysicsStart));
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_STOP, className, new System.Action(OnPhysicsStop));
-            eventBus.On(VOID_EVENT.GAME_HUD_START, className, new System.Action(OnHudStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, new System.Action(OnPhysicsStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_STOP, className, 0, new System.Action(OnPhysicsStop));
+            eventBus.On(VOID_EVENT.GAME_HUD_START, className, 0, new System.Action(OnHudStart));
         }
 
         public void Update() {

@@ -11,7 +11,7 @@ using PMod.UI;
 namespace PMod.Overworld.UI {
     /// <summary>
     /// Right-hand overworld list whose contents come from the active category for the chosen list
-    /// index. Index 1 in the NDS_ANY and NO_BOOST categories is a recent-scores view, where
+    /// index. Index 1 in the ANY and NO_BOOST categories is a recent-scores view, where
     /// scrolling changes how many scores are shown rather than moving the table.
     /// </summary>
     class ScrollableListUI : OverworldUI {
@@ -132,7 +132,7 @@ namespace PMod.Overworld.UI {
         /// Depends on lastShownRunId, so the result is only valid after Show has run at least once.
         /// </summary>
         private bool ShowingRecentScores() {
-            return listIndex == 1 && (lastShownRunId.category == CATEGORY_TAG.NDS_ANY || lastShownRunId.category == CATEGORY_TAG.NO_BOOST);
+            return listIndex == 1 && (lastShownRunId.category == CATEGORY_TAG.ANY || lastShownRunId.category == CATEGORY_TAG.NO_BOOST);
         }
 
         private int GetRecentScoresShown() {

@@ -1,0 +1,13 @@
+namespace PMod {
+  /// <summary>
+  /// Colours for rich-text tags (PModStrings.AddColor). RED and GREY are the same words the code
+  /// also writes literally.
+  /// </summary>
+  public static class Colors {
+    public const string RED = "red";
+    public const string GREEN = "green";
+    public const string GREY = "grey";
+    public const string WHITE = "white";
+    public const string TRANSPARENT = "#00000000";
+  }
+}

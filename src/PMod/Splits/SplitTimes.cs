@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+using PMod.Score;
+
+namespace PMod.Splits {
+  /// <summary>
+  /// The splits taken in one run, in order. Public fields and the parameterless constructor let
+  /// the save file serialize it.
+  /// </summary>
+  public class SplitTimes {
+    public RunID runId;
+    public List<Split> splits = new List<Split>();
+
+    public SplitTimes() {}
+    public SplitTimes(RunID runId) {
+      this.runId = runId;
+    }
+
+    /// <summary>
+    /// Null past the last split taken.
+    /// </summary>
+    public GameTime GetTime(int i) {
+      return i < splits.Count ? splits[i].time : null;
+    }
+  }
+}
