@@ -19,8 +19,8 @@ public class Entity_mononame {
   public static readonly List<Param> list = Enumerable.Range(0, ROWS).Select(i => new Param { TEXT_ID1 = $"MONO_NAME_{i + 1:D4}" }).ToList();
 
   /// <summary>
-  /// English names by prop name index: some ordinary props, the rings, the Ursa and the Taurus
-  /// cousins. 50 and 51 share a name.
+  /// English names by prop name index: some ordinary props, the rings, and the Ursa and Taurus
+  /// props the mod's categories name. 50 and 51 share a name.
   /// </summary>
   internal static readonly Dictionary<int, string> names = new Dictionary<int, string> {
     { 0, "Thumbtack" }, { 1, "Eraser" }, { 2, "Die" }, { 3, "Battery" }, { 4, "Mahjong Tile" },

@@ -10,7 +10,9 @@ public class StartsMover : MonoBehaviour {
     MOON,
   }
 
-  private const int COUSIN_IMAGES = 10;
+  // Ursa has ten cousins and Taurus eleven.
+  private const int URSA_COUSIN_IMAGES = 10;
+  private const int TAURUS_COUSIN_IMAGES = 11;
 
   public UICommon _uiCommon = new UICommon();
   public EarchRotator _earchRotator = new EarchRotator();
@@ -19,8 +21,8 @@ public class StartsMover : MonoBehaviour {
     public Text _text_title;
     public RawImage _rImage_mono;
     public GameObject _go_dialog;
-    private Texture[] texOoguma = Textures("ooguma", COUSIN_IMAGES);
-    private Texture[] texOusi = Textures("ousi", COUSIN_IMAGES);
+    private Texture[] texOoguma = Textures("ooguma", URSA_COUSIN_IMAGES);
+    private Texture[] texOusi = Textures("ousi", TAURUS_COUSIN_IMAGES);
 
     public Texture[] GetTexOoguma() {
       return texOoguma;

@@ -86,7 +86,7 @@ namespace PMod.Overworld
                 texts.Add(PModStrings.GetLocalMissionName(mission));
                 if (ilStat != null)
                 {
-                    texts.Add(ilStat.pbScore.ToPrimaryString());
+                    texts.Add(ilStat.HasPB() ? ilStat.pbScore.ToPrimaryString() : "--");
                     texts.Add(ilStat.PlaytimeString());
                     texts.Add(ilStat.completions.ToString());
                     texts.Add(ilStat.attempts.ToString());

@@ -26,9 +26,6 @@ public class SplitsSave : SingletonMonoBehaviour<SplitsSave> {
 	/// are a new PB.
 	/// </summary>
 	public void RecordRun(SplitTimes played, bool isPb) {
-		if (played == null) {
-			return;
-		}
 		lastRunId = played.runId;
 		lastComparison = GetComparisonSplits(played.runId);
 		if (isPb) {

@@ -39,7 +39,7 @@ public class XmlSaveFile : SingletonMonoBehaviour<XmlSaveFile> {
 		WriteSaveFile();
 	}
 
-	public static string SavePath() {
+	private static string SavePath() {
 		return Path.Combine(Application.persistentDataPath, FILE_NAME);
 	}
 
