@@ -94,7 +94,7 @@ namespace Example {
           SingletonMonoBehaviour<OverworldUIManager>.Instance.AdvanceListIndex();
           break;
         case "scroll":
-          Thread.Sleep(50); // the list takes one scroll per 1/25 s
+          Thread.Sleep(150); // the lists take one scroll per 0.15 s at most
           SingletonMonoBehaviour<OverworldUIManager>.Instance.RightStickScroll(args[0] == "up");
           break;
         case "confirm":

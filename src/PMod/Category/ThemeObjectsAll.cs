@@ -12,8 +12,7 @@ namespace PMod.Category
     {
         public override CATEGORY_TAG GetCategoryTag()
         {
-            // Shares its tag with ThemeObjectsGoal, so both look up the same saved scores.
-            return CATEGORY_TAG.THEME_OBJECTS_GOAL;
+            return CATEGORY_TAG.THEME_OBJECTS_ALL;
         }
 
         public override string GetName(RunID runId)
