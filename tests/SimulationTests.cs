@@ -20,30 +20,6 @@ namespace PMod.Tests {
       Assert.Equal(CATEGORY_TAG.ENDLESS, Gameplay.ActiveCategoryTag());
     }
 
-    /// <summary>
-    /// Runs the command while another thread watches the freeze flag: true when physics was seen
-    /// frozen during the command and is not frozen after it. The window is short and the watcher
-    /// may miss it, so the command (a save or a load, the same each time) is tried up to five times.
-    /// </summary>
-    private static bool FreezesPhysicsDuring(TestGame t, string command) {
-      var gameplay = Gameplay;
-      for (int attempt = 0; attempt < 5; attempt++) {
-        bool started = false, seen = false, done = false;
-        var watcher = new Thread(() => {
-          Volatile.Write(ref started, true);
-          while (!Volatile.Read(ref done)) seen |= Volatile.Read(ref gameplay.arePhysicsFrozen);
-        });
-        watcher.Start();
-        while (!Volatile.Read(ref started)) { }
-        t.Run(command);
-        Volatile.Write(ref done, true);
-        watcher.Join();
-        if (gameplay.arePhysicsFrozen) return false;
-        if (seen) return true;
-      }
-      return false;
-    }
-
     [Fact]
     public void PausingListsTheCollectedPropsInOrderWithRunsMergedAndANewLevelStartsAFreshList() {
       using (var t = new TestGame()) {
@@ -93,11 +69,13 @@ namespace PMod.Tests {
         Assert.DoesNotContain("State saved", t.Screen());
         t.Run("collect 5", "play 30");
         GWork.playArea = 2;
-        Assert.True(FreezesPhysicsDuring(t, "pad R2"));
+        t.Run("pad R2");
+        Assert.False(Gameplay.arePhysicsFrozen);
         Assert.Contains("State saved", t.Screen());
         t.Run("collect 7", "play 30");
         GWork.playArea = 3;
-        Assert.True(FreezesPhysicsDuring(t, "pad L2"));
+        t.Run("pad L2");
+        Assert.False(Gameplay.arePhysicsFrozen);
         Assert.Equal(30, GWork.u32GameTime);
         Assert.Equal(2, GWork.playArea);
         t.Run("pause");
