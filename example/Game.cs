@@ -207,7 +207,7 @@ namespace Example {
       gWork.katamariDiameter[0] = gWork.ratingDiameter[0] = 10;
       gWork.katamariDiameterInt[0] = 100;
       gWork.katamariPosition = Vector3.zero;
-      gWork.dicCollectedProps[0] = new Dictionary<int, int>();
+      gWork.dicCollectedProps = new[] { new Dictionary<int, int>(), new Dictionary<int, int>() };
       gWork.u16CatchCountB = 0;
       gWork.isGetClearMono = false;
       gWork.u8SwMainTaskClr = 0;

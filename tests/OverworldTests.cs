@@ -139,6 +139,10 @@ namespace PMod.Tests {
         t.Run("option CATEGORY_GROUP 4", "overworld", "hover MAS1", "y", "y", "confirm");
         t.Run("level MAS1 CLEAR_SIZE 50 240", "collect 5", "collect 7", "play 10 size 55 clear", "exit", "overworld");
         Assert.Contains("Props (2):|Caramel|Button", Screen(t));
+        // A new start, before any level: only the best's types.
+        t.Start();
+        t.Run("overworld", "hover MAS1", "y", "y");
+        Assert.Contains("Props (2):|Caramel|Button", Screen(t));
         t.Run("hover MAS1", "confirm");
         t.Run("level MAS1 CLEAR_SIZE 50 240", "collect 5", "collect 8", "collect 9", "play 10 size 55 clear", "exit", "overworld");
         Assert.Contains("Props (<color=green>3</color>/<color=red>2</color>):|<color=green>Sweet Potato</color>|"

@@ -20,9 +20,9 @@ public class GlobalWork : SingletonMonoBehaviour<GlobalWork> {
   public float f32ClearDiameter;
   public Vector3 katamariPosition;
   /// <summary>
-  /// Per player: prop name index → how many are attached.
+  /// Per player: prop name index → how many are attached. None before the first level.
   /// </summary>
-  public Dictionary<int, int>[] dicCollectedProps = { new Dictionary<int, int>(), new Dictionary<int, int>() };
+  public Dictionary<int, int>[] dicCollectedProps;
   /// <summary>
   /// By control index.
   /// </summary>
