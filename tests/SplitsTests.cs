@@ -117,6 +117,33 @@ namespace PMod.Tests {
     }
 
     [Fact]
+    public void EachSplitsCollectionKeepsItsOwnComparison() {
+      using (var t = new TestGame()) {
+        var play = new[] { "overworld", "hover MAS7", "confirm", "level MAS7 CLEAR_SIZE 1200 600", "play 30 size 1300 clear", "play 1", "exit", "overworld", "hover MAS7" };
+        t.Run(play);
+        var sizes = new[] { "3m", "<color=grey>00.23</color>", "<color=grey>--</color>", "6m", "<color=grey>00.47</color>",
+          "<color=grey>--</color>", "10m", "<color=grey>00.80</color>", "<color=grey>--</color>" };
+        Assert.Equal(sizes, Table(t));
+        // The player switches to CUSTOM in the save file: the run has no comparison there yet.
+        File.WriteAllText(Path.Combine(t.saveFolder, "customSplits.txt"), "GAMEINFO_MIS_07\nmid\tSIZE\t650\n");
+        var save = Path.Combine(t.saveFolder, "PModSave.xml");
+        File.WriteAllText(save, File.ReadAllText(save).Replace("<splitsCollection>SWIRL_SIZES<", "<splitsCollection>CUSTOM<"));
+        t.Start();
+        play[4] = "play 20 size 1300 clear"; // a new PB
+        t.Run(play);
+        var mid = new[] { "mid", "<color=grey>00.33</color>", "<color=grey>--</color>" };
+        Assert.Equal(mid, Table(t));
+        t.Start();
+        t.Run("overworld", "hover MAS7");
+        Assert.Equal(mid, Table(t));
+        File.WriteAllText(save, File.ReadAllText(save).Replace("<splitsCollection>CUSTOM<", "<splitsCollection>SWIRL_SIZES<"));
+        t.Start();
+        t.Run("overworld", "hover MAS7");
+        Assert.Equal(sizes, Table(t));
+      }
+    }
+
+    [Fact]
     public void CustomSplitsAreReadPerRunAndCategoryAndRereadWhenTheOptionsChange() {
       using (var t = new TestGame()) {
         UseCustomSplits(t, "GAMEINFO_MIS_01\nany\tSIZE\t14\n");

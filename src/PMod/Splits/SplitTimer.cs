@@ -28,7 +28,7 @@ namespace PMod.Splits {
     private void OnPhysicsStart() {
       var runId = SingletonMonoBehaviour<PModGameplay>.Instance.ActiveRunID();
       var collection = SingletonMonoBehaviour<PModOverworld>.Instance.ActiveSplitsCollectionTag();
-      active = new SplitTimes(runId);
+      active = new SplitTimes(runId, collection);
       conditions = SingletonMonoBehaviour<SplitConditionsDB>.Instance.GetSplitConditions(collection, runId);
     }
 
