@@ -17,6 +17,7 @@ using PMod.Gameplay;
 using PMod.Overworld;
 using PMod.Overworld.UI;
 using PMod.Save;
+using PMod.Score;
 using PMod.Simulation;
 using KeyMap = MyGame.InputStatus.KeyMap;
 
@@ -110,6 +111,7 @@ namespace Example {
           break;
         case "key":
           Frame(() => Input.SetKeysDown(args.Select(Parse<KeyCode>).ToArray()));
+          output.WriteLine("  FPS display: " + GameDebug.canDisplayFPS);
           break;
         case "type":
           foreach (var c in string.Join(" ", args)) {
@@ -132,6 +134,9 @@ namespace Example {
         case "play":
           Play(int.Parse(args[0]), args.Skip(1).ToList());
           break;
+        case "king":
+          output.WriteLine("  king's message shown: " + gameplay.TryTriggerKing1stMessage(Parse<DefineEnum.GAMEMSG_1ST>(args[0])));
+          break;
         case "pause":
           pauseMenu = pauseMenu ?? new PauseMenu();
           pauseMenu.gameObject.SetActive(true);
@@ -153,6 +158,7 @@ namespace Example {
           inLevel = false;
           output.WriteLine("  results scene skipped: " + gameplay.ShouldSkipResultsScene());
           output.WriteLine("  scene loaded: " + SceneManager.lastLoadedScene);
+          if (SceneManager.lastLoadedScene == "UI_GameBreak") output.WriteLine("  replaced PB: " + AbstractScore.ScoreToString(gameplay.OverwrittenPBScore()));
           break;
         // options
         case "option":
@@ -218,7 +224,11 @@ namespace Example {
       gameplay.StartPhysics();
       output.WriteLine("  cousins: " + gameplay.ShouldSpawnCousins() + ", presents: " + gameplay.ShouldSpawnPresents()
         + " " + string.Join(",", overworld.ActivePresents()) + ", bgm: " + (gameplay.CurrentBgmIndex()?.ToString() ?? "default")
-        + ", ball model: " + (overworld.ActiveKatamariModel()?.ToString() ?? "default"));
+        + ", ball model: " + (overworld.ActiveKatamariModel()?.ToString() ?? "default") + ", cousin: " + overworld.ActiveCousin()
+        + ", starting present: " + SingletonMonoBehaviour<PresentsSave>.Instance.StartingPresentIndex()
+        + ", game type: " + gameplay.ActiveCategoryGameType() + ", clock: " + gameplay.ShouldShowClock(gWork.playMission)
+        + ", timer: " + gameplay.ShouldShowTimer(gWork.playMission) + ", 60s countdown: " + gameplay.ShouldAnimate60SecondCountdown()
+        + ", in-game splits: " + gameplay.ShouldShowInGameSplits() + ", endless timer: " + gameplay.UseEndlessTimer());
     }
 
     /// <summary>
@@ -259,7 +269,7 @@ namespace Example {
         Engine.RunFrame();
       }
       if (args.Contains("clear")) gWork.u8SwMainTaskClr = 1;
-      output.WriteLine("  timer: " + gameplay.TimerText());
+      output.WriteLine("  timer: " + gameplay.TimerText() + (gameplay.HudCounterValue() is int counter ? ", counter: " + counter : ""));
     }
 
     /// <summary>

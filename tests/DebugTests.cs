@@ -51,10 +51,8 @@ namespace PMod.Tests {
     public void F10TogglesTheGamesFpsDisplayOncePerPress() {
       using (var t = new TestGame()) {
         bool before = GameDebug.canDisplayFPS;
-        t.Run("key F10");
-        Assert.Equal(!before, GameDebug.canDisplayFPS);
-        t.Run("frame", "key F10");
-        Assert.Equal(before, GameDebug.canDisplayFPS);
+        Assert.Contains("FPS display: " + !before, t.Run("key F10"));
+        Assert.Contains("FPS display: " + before, t.Run("frame", "key F10"));
       }
     }
   }

@@ -7,7 +7,6 @@ using PMod.Score;
 using PMod.Stats;
 using Xunit;
 using MIS = DefineEnum.GAMEINFO_MIS;
-using MSG = DefineEnum.GAMEMSG_1ST;
 
 namespace PMod.Tests {
   public class RunTests {
@@ -247,15 +246,15 @@ namespace PMod.Tests {
     public void KingsFirstMessagesShowOncePerLevelAndOnlyWithTheOptionOn() {
       using (var t = new TestGame()) {
         Level(t, CATEGORY_TAG.ANY, "MAS1 CLEAR_SIZE 50");
-        Assert.False(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_MAKIKOMI));
+        Assert.Contains("shown: False", t.Run("king GAMEMSG_1ST_MAKIKOMI"));
         t.Run("option KING_1ST_MSG 1");
-        Assert.True(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_MAKIKOMI));
-        Assert.False(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_MAKIKOMI));
-        Assert.True(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_KUZURE));
-        Assert.False(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_REST));
+        Assert.Contains("shown: True", t.Run("king GAMEMSG_1ST_MAKIKOMI"));
+        Assert.Contains("shown: False", t.Run("king GAMEMSG_1ST_MAKIKOMI"));
+        Assert.Contains("shown: True", t.Run("king GAMEMSG_1ST_KUZURE"));
+        Assert.Contains("shown: False", t.Run("king GAMEMSG_1ST_REST"));
         Level(t, CATEGORY_TAG.ANY, "MAS2 CLEAR_SIZE 50");
-        Assert.True(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_MAKIKOMI));
-        Assert.False(Gameplay.TryTriggerKing1stMessage(MSG.GAMEMSG_1ST_KUZURE));
+        Assert.Contains("shown: True", t.Run("king GAMEMSG_1ST_MAKIKOMI"));
+        Assert.Contains("shown: False", t.Run("king GAMEMSG_1ST_KUZURE"));
       }
     }
 
