@@ -146,7 +146,8 @@ namespace PMod.Tests {
         + "GAMEINFO_MIS_02\tANY\t2\t0\t600\n\n"
         + "GAMEINFO_MIS_03\tANY\t0\t0\t0\n"
         + "GAMEINFO_MIS_04\tMIN_OBJECT_TYPES\t3\t1\t100\n"
-        + "GAMEINFO_MIS_05\tNO_BOOST\t1\t1\t300\tTIME\t300\n";
+        + "GAMEINFO_MIS_05\tNO_BOOST\t1\t1\t300\tTIME\t300\n"
+        + "GAMEINFO_MIS_06\tMAX_SIZE\t1\t1\t0\tSIZE\t12.3,,\n"; // an imported size PB
       using (var t = StartWith(legacy: legacy)) {
         t.Run("overworld", "stats");
         Assert.Equal(new[] { "0:41", "0:05:00", "3", "5" }, StatsRow(t, "Make a Star 1"));
@@ -155,6 +156,7 @@ namespace PMod.Tests {
         t.Run("stats y");
         Assert.Equal(new[] { "0:10", "0:00:10", "1", "1" }, StatsRow(t, "Make a Star 5"));
         Assert.Contains("<playtimeFrames>9000</playtimeFrames>", t.SaveFile());
+        Assert.Contains("<cm>12.3</cm>", t.SaveFile());
         Assert.DoesNotContain("MIN_OBJECT_TYPES", t.SaveFile());
       }
     }

@@ -118,6 +118,7 @@ class ModOptionsSave : SingletonMonoBehaviour<ModOptionsSave>
 
     	var handlerKey = GetType().ToString();
   		eventBus.On(MOD_OPTIONS_EVENT.MOD_OPTIONS_CHANGED, handlerKey, 0, OnModOptionsChanged);
+  		OnModOptionsChanged(modOptions);
    	}
 
     /// <summary>

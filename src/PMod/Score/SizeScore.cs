@@ -77,8 +77,8 @@ namespace PMod.Score {
             string[] strings = str.Split(',');
             SizeScore ret = new SizeScore(
                 float.Parse(strings[0]),
-                int.Parse(strings[1]),
-                int.Parse(strings[2])
+                strings[1].Length == 0 ? (int?)null : int.Parse(strings[1]),
+                strings[2].Length == 0 ? (int?)null : int.Parse(strings[2])
             );
             return ret;
         }

@@ -41,7 +41,7 @@ namespace PMod.Simulation {
         /// absent, the previous value stays, and it is zero before the first match.
         /// </summary>
         void AfterPhysicsStart() {
-            Process currentProcess = Process.GetCurrentProcess();
+            using Process currentProcess = Process.GetCurrentProcess();
             foreach (ProcessModule module in currentProcess.Modules) {
                 if (module?.ModuleName == SIMULATION_MODULE_NAME) {
                     baseAddress = module.BaseAddress;
@@ -73,7 +73,8 @@ namespace PMod.Simulation {
             byte[] data = new byte[bytes];
             IntPtr bytesRead;
             IntPtr absoluteAddress = new IntPtr(BitConverter.ToInt64(ptr, 0));
-            ReadProcessMemory(Process.GetCurrentProcess().Handle, absoluteAddress, data, bytes, out bytesRead);
+            using Process currentProcess = Process.GetCurrentProcess();
+            ReadProcessMemory(currentProcess.Handle, absoluteAddress, data, bytes, out bytesRead);
             return data;
         }
 
@@ -128,7 +129,8 @@ namespace PMod.Simulation {
             IntPtr bytesRead;
             // With a base of 0x10000000, RNG_VALUE at 0x0007bc44 resolves to 0x1007BC44.
             IntPtr address = new IntPtr(baseAddress.ToInt64() + offset);
-            ReadProcessMemory(Process.GetCurrentProcess().Handle, address, data, bytes, out bytesRead);
+            using Process currentProcess = Process.GetCurrentProcess();
+            ReadProcessMemory(currentProcess.Handle, address, data, bytes, out bytesRead);
             return data;
         }
 
@@ -137,7 +139,8 @@ namespace PMod.Simulation {
             IntPtr address = new IntPtr(baseAddress.ToInt64() + offset);
             // The byte count comes from the SimulationValue, not from data.Length, so data must be
             // at least that long.
-            WriteProcessMemory(Process.GetCurrentProcess().Handle, address, data, bytes, out bytesWritten);
+            using Process currentProcess = Process.GetCurrentProcess();
+            WriteProcessMemory(currentProcess.Handle, address, data, bytes, out bytesWritten);
         }
     }
 

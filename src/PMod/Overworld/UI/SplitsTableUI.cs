@@ -72,7 +72,7 @@ namespace PMod.Overworld.UI {
             SplitTimes lastFinishedSplits   = overworld.LastPlayedSplits();
             bool playedLastPlayedMission = lastFinishedSplits != null && lastFinishedSplits.runId.Equals(runId);
             if (playedLastPlayedMission) {
-                if (lastPlayedSplitTimes == null && runState.IsValidCompletion()) {
+                if (lastPlayedSplitTimes == null && runState != null && runState.IsValidCompletion()) {
                     lastPlayedSplitTimes = lastFinishedSplits;
                 }
                 LoadSplits(runId, lastFinishedSplits, lastPlayedSplitTimes);
