@@ -1,7 +1,6 @@
 namespace PMod {
   /// <summary>
-  /// Colours for rich-text tags (PModStrings.AddColor). RED and GREY are the same words the code
-  /// also writes literally.
+  /// Colours for rich-text tags (PModStrings.AddColor).
   /// </summary>
   public static class Colors {
     public const string RED = "red";

@@ -13,7 +13,7 @@ using PMod.Simulation;
 namespace PMod {
   internal static class PModUtil {
     private static GlobalWork gWork = SingletonMonoBehaviour<GlobalWork>.Instance;
-    private static System.Random seed = new System.Random();
+    private static System.Random random = new System.Random();
 
     /// <summary>
     /// Maps a mission to its eternal counterpart; any mission without one gives null rather than
@@ -66,7 +66,7 @@ namespace PMod {
     /// Throws on an empty array, since Next(0) gives 0 and index 0 is out of range.
     /// </summary>
     public static T Sample<T>(T[] array) {
-      return array[seed.Next(array.Length)];
+      return array[random.Next(array.Length)];
     }
     /// <summary>
     /// Null sorts before any value. The subtraction can overflow for values far apart, e.g.
@@ -101,10 +101,10 @@ namespace PMod {
     /// </summary>
     public static COUSIN_TAG RandomCousin() {
       // Randomizes all cousins except Manny (i.e. all cousins EXCEPT CousinO)
-      return (COUSIN_TAG) seed.Next(1, 24);
+      return (COUSIN_TAG) random.Next(1, 24);
     }
     public static KATAMARI_MODEL_TAG RandomKatamariModel() {
-      return (KATAMARI_MODEL_TAG) seed.Next(1, 24);
+      return (KATAMARI_MODEL_TAG) random.Next(1, 24);
     }
     /// <summary>
     /// Sizes are ascending thresholds: with sizes [5, 10], a diameter of 3 gives 0, 7 gives 1, and

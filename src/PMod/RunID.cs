@@ -40,21 +40,18 @@ namespace PMod {
     /// </summary>
     public static RunID FromSplitsLine(string line) {
       var words = line.Split('\t');
-      var res = words.Length != 1 ? FromStrings(words[0], words[1]) :
+      return words.Length != 1 ? FromStrings(words[0], words[1]) :
         FromStrings(words[0], CATEGORY_TAG.ANY.ToString());
-      return res;
     }
     public static RunID FromStrings(string missionStr) {
-      var res = FromStrings(missionStr, CATEGORY_TAG.ANY.ToString());
-      return res;
+      return FromStrings(missionStr, CATEGORY_TAG.ANY.ToString());
     }
     public static RunID FromStrings(string missionStr, string categoryStr) {
       // The mission name is parsed against GAMEINFO_MIS_ORIG, then cast; unknown names throw
       // ArgumentException.
       var mission = (GAMEINFO_MIS) Enum.Parse(typeof(GAMEINFO_MIS_ORIG), missionStr);
       var category = (CATEGORY_TAG) Enum.Parse(typeof(CATEGORY_TAG), categoryStr);
-      var res = new RunID(mission, category);
-      return res;
+      return new RunID(mission, category);
     }
     /// <summary>
     /// Writes the tab-separated form that FromSplitsLine reads back.

@@ -119,19 +119,19 @@ namespace PMod.Category
             };
             if (listIndex == 0)
             {
-                SCORE_BUCKET_TAG? s = ScoreHistogram.DefaultBucketTag(tag);
+                SCORE_BUCKET_TAG? bucketTag = ScoreHistogram.DefaultBucketTag(tag);
                 // Score kinds without a default bucket get no histogram.
-                if (!s.HasValue)
+                if (!bucketTag.HasValue)
                 {
                     return null;
                 }
-                string z = PModStrings.GetLocalString("PMOD_054");
-                string[] rows = scoreHistorySave.GetScoreHistoryTableRows(runId, s.Value);
+                string title = PModStrings.GetLocalString("PMOD_054");
+                string[] rows = scoreHistorySave.GetScoreHistoryTableRows(runId, bucketTag.Value);
                 if (rows != null)
                 {
                     return new ScrollableListData()
                     {
-                        title = z,
+                        title = title,
                         rows = rows,
                         textAlignment = TextAnchor.MiddleLeft
                     };

@@ -84,8 +84,7 @@ namespace PMod.Category {
 
         public static AbstractCategory GetCategoryInstance(CATEGORY_TAG categoryTag) {
             // Unknown tags give null here, unlike the other lookups, which throw.
-            AbstractCategory instance = CATEGORY_INSTANCES.ContainsKey(categoryTag) ? CATEGORY_INSTANCES[categoryTag] : null;
-            return instance;
+            return CATEGORY_INSTANCES.ContainsKey(categoryTag) ? CATEGORY_INSTANCES[categoryTag] : null;
         }
 
         public static CATEGORY_TAG[] CategoriesInGroup(CATEGORY_GROUP_TAG group) {
@@ -98,8 +97,7 @@ namespace PMod.Category {
 
         public static DefineEnum.GAMEINFO_MIS[] GetCategoryMissions(CATEGORY_TAG categoryTag) {
             // Returns null for an unknown tag instead of throwing.
-            DefineEnum.GAMEINFO_MIS[] missions = CATEGORY_INSTANCES.ContainsKey(categoryTag) ? CATEGORY_INSTANCES[categoryTag].GetRelevantMissions() : null;
-            return missions;
+            return CATEGORY_INSTANCES.ContainsKey(categoryTag) ? CATEGORY_INSTANCES[categoryTag].GetRelevantMissions() : null;
         }
 
         public static bool IsMissionInCategory(CATEGORY_TAG category, DefineEnum.GAMEINFO_MIS mission) {
@@ -140,13 +138,11 @@ namespace PMod.Category {
             int idx = System.Array.FindIndex(tags, (CATEGORY_TAG tag) => tag == currentTag);
             // Wraps to the first category after the last one, and also when the current tag is not
             // in the list, e.g. after a group change.
-            CATEGORY_TAG nextTag = (idx < 0 || idx == tags.Length - 1) ? tags[0] : tags[idx + 1];
-            return nextTag;
+            return (idx < 0 || idx == tags.Length - 1) ? tags[0] : tags[idx + 1];
         }
 
         public static SCORE_TAG GetCategoryScoreTag(CATEGORY_TAG category) {
-            SCORE_TAG scoreTag = CATEGORY_INSTANCES[category].GetScoreTag();
-            return scoreTag;
+            return CATEGORY_INSTANCES[category].GetScoreTag();
         }
 
         public static bool IsCategoryEndless(CATEGORY_TAG category) {

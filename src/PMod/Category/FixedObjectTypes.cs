@@ -29,7 +29,7 @@ namespace PMod.Category
         {
             // Needs the base goal plus every listed type attached; a mission with no list entry
             // only needs the base goal.
-            return base.CheckCompleted() && GetMonoNameIdxLists() is var a && gameplay.ActiveMission() is var b && (a.ContainsKey(b) ? a[b].All(gameplay.HasObjectTypeAttached) : true);
+            return base.CheckCompleted() && GetMonoNameIdxLists() is var lists && gameplay.ActiveMission() is var mission && (lists.ContainsKey(mission) ? lists[mission].All(gameplay.HasObjectTypeAttached) : true);
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace PMod.Category
         private string FormatListObjectName(int u16MonoNameIdx)
         {
             return PModStrings.AddColor(
-                gameplay.HasObjectTypeAttached(u16MonoNameIdx) ? Colors.GREEN : "red",
+                gameplay.HasObjectTypeAttached(u16MonoNameIdx) ? Colors.GREEN : Colors.RED,
                 PModStrings.GetLocalPropUniqueName(u16MonoNameIdx)
             );
         }

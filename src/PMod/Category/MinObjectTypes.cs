@@ -80,7 +80,7 @@ namespace PMod.Category
         {
             // No saved best means no list.
             List<int> pbIndices = ParseScoreMetadata(PbScore(mission));
-            List<int> save2Indices = ParseScoreMetadata(PbScoreBeforeLastMission(mission));
+            List<int> prevPbIndices = ParseScoreMetadata(PbScoreBeforeLastMission(mission));
             if (pbIndices == null)
             {
                 return null;
@@ -93,7 +93,7 @@ namespace PMod.Category
             List<int> lastIndices = gameplay.AttachedObjectTypes();
             // Without the last run's data, or when another run was played last, only the best's
             // types are shown.
-            if (lastIndices == null || save2Indices == null || lastPlayed.mission != mission || lastPlayed.category != GetCategoryTag())
+            if (lastIndices == null || prevPbIndices == null || lastPlayed.mission != mission || lastPlayed.category != GetCategoryTag())
             {
                 data.title = $"{title} ({pbIndices.Count}):";
                 data.rows = pbIndices.Select(PModStrings.GetLocalPropUniqueName).ToArray();
@@ -113,16 +113,16 @@ namespace PMod.Category
                 {
                     typeToColorKey[type] = COMPARE_CASE.ONLY_LAST;
                 }
-                foreach (int type in save2Indices)
+                foreach (int type in prevPbIndices)
                 {
                     // Keys found in both lists become BOTH; keys found only in the saved best
                     // become ONLY_SAVED.
                     typeToColorKey[type] = typeToColorKey.ContainsKey(type) ? COMPARE_CASE.BOTH : COMPARE_CASE.ONLY_SAVED;
                 }
-                string saveCountStr = PModStrings.AddColor(listColors[COMPARE_CASE.ONLY_LAST], lastIndices.Count.ToString());
-                string pbCountStr = PModStrings.AddColor(listColors[COMPARE_CASE.ONLY_SAVED], save2Indices.Count.ToString());
+                string lastCountStr = PModStrings.AddColor(listColors[COMPARE_CASE.ONLY_LAST], lastIndices.Count.ToString());
+                string prevPbCountStr = PModStrings.AddColor(listColors[COMPARE_CASE.ONLY_SAVED], prevPbIndices.Count.ToString());
                 // Title reads last count / previous best count, e.g. "(12/14)".
-                data.title = $"{title} ({saveCountStr}/{pbCountStr}):";
+                data.title = $"{title} ({lastCountStr}/{prevPbCountStr}):";
                 data.rows = typeToColorKey.Keys.OrderBy((type) => typeToColorKey[type]).Select(
                     (type) => PModStrings.AddColor(listColors[typeToColorKey[type]], PModStrings.GetLocalPropUniqueName(type))
                 ).ToArray();
@@ -137,12 +137,11 @@ namespace PMod.Category
             string[] rows = gameplay.AttachedObjectOrder().Select((idx) => PModUtil.ControlIndexToNameIndex(idx)).Distinct().Select(PModStrings.GetLocalPropUniqueName).ToArray();
             string title = PModStrings.GetLocalString("PMOD_038");
             title += PModStrings.AddColor(Colors.RED, $" ({rows.Length})") + ":";
-            ScrollableListData data = new ScrollableListData
+            return new ScrollableListData
             {
                 title = title,
                 rows = rows
             };
-            return data;
         }
 
         public override DefineEnum.GI_GAMETYPE? GetGameType()

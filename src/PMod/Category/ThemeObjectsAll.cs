@@ -19,8 +19,7 @@ namespace PMod.Category
         {
             Dictionary<DefineEnum.GAMEINFO_MIS, int> objs = PModConstants.themeObjectMaxes;
             // Name shows the mission's maximum theme object count.
-            string name = objs.ContainsKey(runId.mission) ? string.Format(PModStrings.GetLocalString("PMOD_040"), objs[runId.mission]) : "???";
-            return name;
+            return objs.ContainsKey(runId.mission) ? string.Format(PModStrings.GetLocalString("PMOD_040"), objs[runId.mission]) : "???";
         }
 
         public override DefineEnum.GAMEINFO_MIS[] GetRelevantMissions()

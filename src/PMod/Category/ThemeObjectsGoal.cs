@@ -20,8 +20,7 @@ namespace PMod.Category
             Dictionary<DefineEnum.GAMEINFO_MIS, int> objs = PModConstants.themeObjectGoals;
             // Looked up by the run's mission, not the active one, so menu names work outside
             // gameplay.
-            string name = objs.ContainsKey(runId.mission) ? string.Format(PModStrings.GetLocalString("PMOD_039"), objs[runId.mission]) : "???";
-            return name;
+            return objs.ContainsKey(runId.mission) ? string.Format(PModStrings.GetLocalString("PMOD_039"), objs[runId.mission]) : "???";
         }
 
         public override DefineEnum.GAMEINFO_MIS[] GetRelevantMissions()

@@ -38,8 +38,8 @@ namespace PMod.Score {
             SizeScore sizeScore = other as SizeScore;
             // Sizes rank by whole millimetres first; within the same millimetre the earlier
             // arrival ranks higher, so the argument order of the frame comparison is reversed.
-            int mmBlock = (int)(cm * 10), oldMmBlock = (int)(sizeScore.cm * 10);
-            return mmBlock != oldMmBlock ? (mmBlock - oldMmBlock) : (PModUtil.CompareNullableInts(sizeScore.lastMmFrames, lastMmFrames));
+            int mmBlock = (int)(cm * 10), otherMmBlock = (int)(sizeScore.cm * 10);
+            return mmBlock != otherMmBlock ? (mmBlock - otherMmBlock) : (PModUtil.CompareNullableInts(sizeScore.lastMmFrames, lastMmFrames));
         }
 
         public override AbstractScore Add(AbstractScore other)
@@ -75,12 +75,11 @@ namespace PMod.Score {
 
         public static SizeScore Parse(string str) {
             string[] strings = str.Split(',');
-            SizeScore ret = new SizeScore(
+            return new SizeScore(
                 float.Parse(strings[0]),
                 strings[1].Length == 0 ? (int?)null : int.Parse(strings[1]),
                 strings[2].Length == 0 ? (int?)null : int.Parse(strings[2])
             );
-            return ret;
         }
 
         public static SizeScore ParseImport(string str)
@@ -90,19 +89,19 @@ namespace PMod.Score {
             // matches, so it is rejected separately.
             Match match = Regex.Match(str, @"^(?:(?:(\d+)m)?(?:(\d+)cm)?(?:(\d+)mm)?)$");
             if (str.Length == 0 || !match.Success) return null;
-            string tmp = match.Groups[1].Value;
-            if (tmp != "") cm += int.Parse(tmp) * 100;
-            tmp = match.Groups[2].Value;
-            if (tmp != "") {
+            string digits = match.Groups[1].Value;
+            if (digits != "") cm += int.Parse(digits) * 100;
+            digits = match.Groups[2].Value;
+            if (digits != "") {
                 // Centimetres above two digits or millimetres above one digit are rejected instead
                 // of carrying into the next unit.
-                if (tmp.Length > 2) return null;
-                cm += int.Parse(tmp);
+                if (digits.Length > 2) return null;
+                cm += int.Parse(digits);
             }
-            tmp = match.Groups[3].Value;
-            if (tmp != "") {
-                if (tmp.Length > 1) return null;
-                cm += int.Parse(tmp) * 0.1f;
+            digits = match.Groups[3].Value;
+            if (digits != "") {
+                if (digits.Length > 1) return null;
+                cm += int.Parse(digits) * 0.1f;
             }
             return new SizeScore(cm, null, null);
         }

@@ -16,9 +16,7 @@ namespace PMod.Score {
             EnforceSameType(other);
             TimeScore timeScore = other as TimeScore;
             // Fewer frames ranks higher, so the result is other minus this.
-            int comparison = (timeScore.igtFrames - igtFrames);
-
-            return comparison;
+            return timeScore.igtFrames - igtFrames;
         }
 
         public override AbstractScore Add(AbstractScore other) {
@@ -89,8 +87,7 @@ namespace PMod.Score {
                 totalFrames += 29;
             }
             totalFrames += int.Parse(str) * 30;
-            TimeScore ret = new TimeScore(totalFrames);
-            return ret;
+            return new TimeScore(totalFrames);
         }
     }
 }

@@ -47,8 +47,7 @@ namespace PMod.Splits {
       }
       var res = new List<SplitCondition>();
       if (PModConstants.AREA_LOAD_SIZES.TryGetValue(runId.mission, out var sizes)) {
-        foreach (var size in sizes) {
-          float cm = size;
+        foreach (var cm in sizes) {
           res.Add(new SplitCondition(PModStrings.MmToString((int)(cm * 10)), SPLIT_CONDITION_TAG.SIZE, new float[] { cm }, COMPARISON.IGT));
         }
       }
