@@ -262,7 +262,7 @@ namespace PMod.Gameplay {
             int bgm = saveFile.saveData.modOptions.bgm;
             if (bgm >= 0) {
                 return (DefineEnum.BGM_M)bgm;
-            } else if (bgm == -2) {
+            } else if (bgm == (int)BGM_TAG.RANDOM) {
                 return PModAudio.RandomGameplayBgm();
             } else {
                 return null;
@@ -276,7 +276,7 @@ namespace PMod.Gameplay {
             // A disqualified run shows its timer in red.
             bool dq = CurrentRunState().dq;
             if (dq) {
-                timerText = PModStrings.AddColor("red", timerText);
+                timerText = PModStrings.AddColor(Colors.RED, timerText);
             }
             return timerText;
         }
@@ -290,19 +290,18 @@ namespace PMod.Gameplay {
             // The message system is force-ended before recording and before the scene change.
             gWork.manGame.sMsgSys.gYm_MessageForceEnd();
             
-            bool isRecorded = RecordCurrentRun();
+            bool isNewPb = RecordCurrentRun();
             string nextSceneName = "UI_MainMenu";
             // The game-break scene is used only when recording reports a new PB. Otherwise the
             // exit goes straight to the main menu.
-            if (isRecorded) {
+            if (isNewPb) {
                 GameBreak.isStarDust = false;
                 nextSceneName = "UI_GameBreak";
             }
             SceneManager.LoadScene(nextSceneName);
         }
         public bool RecordCurrentRun() {
-            bool isNewPb = ilStatsManager.RecordCurrentRun();
-            return isNewPb;
+            return ilStatsManager.RecordCurrentRun();
         }
 
         public void SetPhysicsFreeze(bool arePhysicsFrozen) {

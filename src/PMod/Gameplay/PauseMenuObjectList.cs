@@ -33,7 +33,7 @@ namespace PMod.Gameplay {
             eventBus.On(PAUSE_MENU_EVENT.GAME_PAUSED, subscriber, 0, OnGamePaused);
             // GAME_PHYSICS_START drops the table, so each mission builds a fresh table on its
             // first pause.
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, subscriber, 0, OnPhysicsStop);
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, subscriber, 0, OnPhysicsStart);
         }
 
         public void OnGamePaused(PauseMenu pauseMenu) {
@@ -52,9 +52,9 @@ namespace PMod.Gameplay {
                 table.SetEntryValues(data.rows);
 
             } else {
-                var backwardsOrder = gameplay.AttachedObjectOrder();
-                var forwardsOrder = backwardsOrder.Select(PModUtil.ControlIndexToNameIndex);
-                var values = forwardsOrder.Select(PModStrings.GetLocalPropTrueName).ToList();
+                var controlIndices = gameplay.AttachedObjectOrder();
+                var nameIndices = controlIndices.Select(PModUtil.ControlIndexToNameIndex);
+                var values = nameIndices.Select(PModStrings.GetLocalPropTrueName).ToList();
                 var renderedValues = CollapseDuplicates(values).Select(RenderVq).ToArray();
                 table.SetEntryValues(renderedValues);
                 // Jumps to the bottom so the newest objects are visible first.
@@ -68,7 +68,7 @@ namespace PMod.Gameplay {
             return vq.value + (vq.quantity == 1 ? "" : PModStrings.AddColor(Colors.RED, $" (x{vq.quantity})"));
         }
 
-        public void OnPhysicsStop() {
+        public void OnPhysicsStart() {
             table = null;
         }
 

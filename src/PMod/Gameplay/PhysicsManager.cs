@@ -8,10 +8,6 @@ namespace PMod.Gameplay {
         public Vector3 lastPosition = Vector3.zero;
         public Vector3 lastVelocity = Vector3.zero;
 
-        public PhysicsManager() {
-            string className = this.GetType().ToString();
-        }
-
         /// <summary>
         /// Seeding lastPosition here keeps the first tick's velocity from being measured against
         /// the previous run's position.

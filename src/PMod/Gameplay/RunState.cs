@@ -26,16 +26,14 @@ namespace PMod.Gameplay {
 
         public void AfterPhysicsTick() {
             // The CheckValidity result is treated as validity: false disqualifies.
-            bool nextDq = category.CheckValidity();
+            bool nextValidity = category.CheckValidity();
             bool nextCompleted = category.CheckCompleted();
 
-            UpdateValidity(nextDq);
+            UpdateValidity(nextValidity);
             UpdateCompleted(nextCompleted);
 
-            bool isCompleted = this.completed;
-            if (isCompleted) {
-                AbstractScore nextScore = category.GetScore();
-                UpdateScore(nextScore);
+            if (this.completed) {
+                UpdateScore(category.GetScore());
             }
         }
 
@@ -56,8 +54,8 @@ namespace PMod.Gameplay {
         void UpdateCompleted(bool nextCompleted) {
             // Completion is sticky by default and stays set even if the category check later
             // fails.
-            bool nextComplete = nextCompleted && !this.completed;
-            if (nextComplete) {
+            bool newlyCompleted = nextCompleted && !this.completed;
+            if (newlyCompleted) {
                 this.completed = true;
             }
 

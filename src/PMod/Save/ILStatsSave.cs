@@ -97,8 +97,7 @@ public class ILStatsSave : SingletonMonoBehaviour<ILStatsSave>, LegacySaveSectio
 
 	public string PBString(RunID id) {
 		ILStat stat = FindILStatOrNew(id);
-		string score = AbstractScore.ScoreToString(stat.pbScore);
-		return score;
+		return AbstractScore.ScoreToString(stat.pbScore);
 	}
 
 	public bool HasAllCategoryScores(CATEGORY_TAG category) {
@@ -132,8 +131,7 @@ public class ILStatsSave : SingletonMonoBehaviour<ILStatsSave>, LegacySaveSectio
 			}
 		}
 		
-		string sum = scores.Count == missions.Length ? AbstractScore.Sum(scores).ToPrimaryString() : AbstractScore.NullScoreString();
-		return sum;
+		return scores.Count == missions.Length ? AbstractScore.Sum(scores).ToPrimaryString() : AbstractScore.NullScoreString();
 	}
 
 	public string SumOfILsString(CATEGORY_TAG category) {
@@ -144,7 +142,7 @@ public class ILStatsSave : SingletonMonoBehaviour<ILStatsSave>, LegacySaveSectio
 		// and it differs from the current one.
 		if (oldSumOfILs != "" && oldSumOfILs != sumString && category == oldCategory) {
 			string newSumString = LS.AddColor(Colors.GREEN, sumString);
-			string oldSumString = LS.AddColor("grey", string.Format("({0})", oldSumOfILs));
+			string oldSumString = LS.AddColor(Colors.GREY, string.Format("({0})", oldSumOfILs));
 			str += string.Format("{0} {1}", newSumString, oldSumString);
 		} else {
 			str += sumString;

@@ -12,7 +12,7 @@ public class ModOptionsSaveData
 	public bool spawnPresents = false;
 	public bool showKing1stMessages = false;
 	public bool showInGameSplits = true;
-	public int bgm = -1;
+	public int bgm = (int)BGM_TAG.DEFAULT;
 
 	public TIMER_FORMAT_TAG timerFormat = TIMER_FORMAT_TAG.HUNDREDTHS;
 	public PMod.Category.CATEGORY_GROUP_TAG categoryGroup = PMod.Category.CATEGORY_GROUP_TAG.SPEED_ANYPCT;

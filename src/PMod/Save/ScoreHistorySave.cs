@@ -54,8 +54,8 @@ public class ScoreHistorySave : SingletonMonoBehaviour<ScoreHistorySave> {
 		if (!optionalHistory.HasValue) {
 			return null;
 		}
-		string bestStr = LS.GetLocalString("PMOD_003");
-		string attemptsStr = LS.GetLocalString("PMOD_002");
+		string attemptsStr = LS.GetLocalString("PMOD_003");
+		string clearsStr = LS.GetLocalString("PMOD_002");
 		List<ScoreHistoryEntry> fullHistory = optionalHistory.Value.entries;
 		// Get the last `shownScores` scores in the score history
 		int startIndex = Math.Max(0, fullHistory.Count - shownScores);
@@ -72,8 +72,8 @@ public class ScoreHistorySave : SingletonMonoBehaviour<ScoreHistorySave> {
 		rows.AddRange(runHistory.Select(entry => entry.score.ToString()));
 
 		rows.Add("");
-		rows.Add(string.Format("{0}: {1}", attemptsStr, count));
-		rows.Add(string.Format("{0}: {1}", bestStr, attemptSpan));
+		rows.Add(string.Format("{0}: {1}", clearsStr, count));
+		rows.Add(string.Format("{0}: {1}", attemptsStr, attemptSpan));
 
 		// Average time
 		bool isTimeScore = runHistory.First().score.tag == SCORE_TAG.TIME;

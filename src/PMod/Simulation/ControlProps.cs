@@ -47,8 +47,7 @@ namespace PMod.Simulation {
             };
             byte[] nextCollectedPtr = memory.Read(nextCollectedOffset);
             // Four bytes are read, but only the first two are used as the index.
-            int nextCollectedIndex = BitConverter.ToInt16(memory.ReadAbsolute(nextCollectedPtr, 4), 0);
-            return nextCollectedIndex;
+            return BitConverter.ToInt16(memory.ReadAbsolute(nextCollectedPtr, 4), 0);
         }
 
         static int ControlIndexOffset(int ctrlIndex) {

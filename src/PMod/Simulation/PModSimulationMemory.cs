@@ -33,7 +33,7 @@ namespace PMod.Simulation {
 
         public SimulationMemory() {
             string className = this.GetType().ToString();
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, new System.Action(AfterPhysicsStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, AfterPhysicsStart);
         }
 
         /// <summary>
@@ -57,8 +57,7 @@ namespace PMod.Simulation {
         public byte[] Read(SimulationValue value) {
             // The ReadProcessMemory result is ignored, so a failed read returns the freshly
             // allocated buffer, which starts zeroed.
-            byte[] data = ReadSimulationMemory(value.offset, value.bytes);
-            return data;
+            return ReadSimulationMemory(value.offset, value.bytes);
         }
 
         public void Write(SimulationValue value, byte[] data) {
@@ -90,12 +89,10 @@ namespace PMod.Simulation {
                     switch (value.bytes)
                     {
                         case sizeof(short):
-                            short val1 = BitConverter.ToInt16(data, 0);
-                            representation = val1.ToString();
+                            representation = BitConverter.ToInt16(data, 0).ToString();
                             break;
                         case sizeof(int):
-                            int val2 = BitConverter.ToInt32(data, 0);
-                            representation = val2.ToString();
+                            representation = BitConverter.ToInt32(data, 0).ToString();
                             break;
                         default:
                             representation = BitConverter.ToInt64(data, 0).ToString();

@@ -16,7 +16,7 @@ namespace PMod.Simulation {
         /// </summary>
         public ReplayManager() {
             string className = this.GetType().ToString();
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, new System.Action(OnPhysicsStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, OnPhysicsStart);
         }
 
         public void OnPhysicsStart() {
@@ -28,11 +28,10 @@ namespace PMod.Simulation {
 
         public SimulationRng GetSimulationRng() {
             // Each field is a 4-byte int read from its own offset.
-            SimulationRng rng = new SimulationRng {
+            return new SimulationRng {
                 value = System.BitConverter.ToInt32(simulationMemory.Read(SimulationValues.RNG_VALUE), 0),
                 calls = System.BitConverter.ToInt32(simulationMemory.Read(SimulationValues.RNG_CALLS), 0)
             };
-            return rng;
         }
     }
 

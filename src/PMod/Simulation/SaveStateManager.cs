@@ -51,19 +51,18 @@ namespace PMod.Simulation {
         public SaveStateManager() {
             string className = this.GetType().ToString();
 
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, new System.Action(OnPhysicsStart));
-            eventBus.On(VOID_EVENT.GAME_PHYSICS_STOP, className, 0, new System.Action(OnPhysicsStop));
-            eventBus.On(VOID_EVENT.GAME_HUD_START, className, 0, new System.Action(OnHudStart));
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_START, className, 0, OnPhysicsStart);
+            eventBus.On(VOID_EVENT.GAME_PHYSICS_STOP, className, 0, OnPhysicsStop);
+            eventBus.On(VOID_EVENT.GAME_HUD_START, className, 0, OnHudStart);
         }
 
         public void Update() {
             // Nothing runs outside endless runs or while u8SwChange is not OFF.
-            bool hasSetup = CanMakeSaveState();
-            if (!hasSetup) { return; }
+            if (!CanMakeSaveState()) { return; }
             // The label is hidden once more than 2 seconds have passed since it was shown. It is
             // skipped while there is no label between runs.
-            bool useSaveText = this.saveText != null && DateTime.Now - this.saveTextFirstActive > SAVE_TEXT_ACTIVE_DURATION;
-            if (useSaveText) {
+            bool saveTextExpired = this.saveText != null && DateTime.Now - this.saveTextFirstActive > SAVE_TEXT_ACTIVE_DURATION;
+            if (saveTextExpired) {
                 this.saveText.gameObject.SetActive(false);
             }
 
@@ -142,14 +141,12 @@ namespace PMod.Simulation {
         }
 
         byte[] ReadDataSegment() {
-            byte[] data = simulationMemory.Read(DATA_SEGMENT);
-            return data;
+            return simulationMemory.Read(DATA_SEGMENT);
         }
 
         void WriteDataSegment(byte[] data) {
             // A null snapshot writes nothing.
-            bool inPhysics = data != null;
-            if (inPhysics) {
+            if (data != null) {
                 simulationMemory.Write(DATA_SEGMENT, data);
             }
         }
