@@ -190,7 +190,7 @@ namespace PMod.Overworld
         /// A planet change abandons any entry in progress so it is not carried over onto another
         /// planet's missions.
         /// </summary>
-        private void OnPlanetChange(PlanetChangeEventData starKind)
+        private void OnPlanetChange(PlanetChangeEventData data)
         {
             if (importingPb)
             {
@@ -249,9 +249,9 @@ namespace PMod.Overworld
         {
             text.GetComponent<UITextLocalizer>().SetEnabled(false);
             text.GetComponent<Text>().lineSpacing = 0.5f;
-            var imageGo = image.GetComponent<KeyImageCheck>();
-            imageGo.iconKeyType = START_IMPORT_KEY;
-            imageGo.visibleType = KeyImageCheck.eVisibleType.All;
+            var keyImage = image.GetComponent<KeyImageCheck>();
+            keyImage.iconKeyType = START_IMPORT_KEY;
+            keyImage.visibleType = KeyImageCheck.eVisibleType.All;
         }
 
         private void SetImportUiTextValue(string value)

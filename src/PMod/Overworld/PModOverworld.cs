@@ -86,8 +86,7 @@ namespace PMod.Overworld
             var cousinTag = saveFile.saveData.modOptions.cousin;
             // RANDOM picks a new cousin on every call, so repeated calls can give different
             // values.
-            var cousin = (int)(cousinTag == COUSIN_TAG.RANDOM ? PModUtil.RandomCousin() : cousinTag);
-            return cousin;
+            return (int)(cousinTag == COUSIN_TAG.RANDOM ? PModUtil.RandomCousin() : cousinTag);
         }
         public void SetEarthMovementSpeed(float speed)
         {
@@ -107,11 +106,9 @@ namespace PMod.Overworld
         public HashSet<int> ActivePresents()
         {
             var presentConfigTags = new List<int> { (int)saveFile.saveData.modOptions.presentA, (int)saveFile.saveData.modOptions.presentB };
-            // -1 marks an empty present slot; the set also collapses the case where both slots
+            // NONE marks an empty present slot; the set also collapses the case where both slots
             // hold the same present.
-            var active = presentConfigTags.Where(i => i != -1).ToList();
-            var set = new HashSet<int>(active);
-            return set;
+            return new HashSet<int>(presentConfigTags.Where(i => i != (int)PRESENT_TAG.NONE));
         }
 
         public void StartOverworld(StartsMover startsMover)

@@ -47,15 +47,15 @@ namespace PMod.Overworld
         {
             // colWidths has nCols entries and rowHeights has nRows entries; the counts must match
             // if the layout changes.
-            var nCols = 12;
-            var nRows = 5;
-            var colWidths = new float[] { 60, 30, 30, 30, 30, 30, 30, 30, 30, 30, 60, 30 };
-            var rowHeights = new float[] { 100, 180, 190, 150, 120 };
+            var nRows = 12;
+            var nCols = 5;
+            var rowHeights = new float[] { 60, 30, 30, 30, 30, 30, 30, 30, 30, 30, 60, 30 };
+            var colWidths = new float[] { 100, 180, 190, 150, 120 };
 
             var text = ui.CreateOverworldText();
             text.alignment = TextAnchor.LowerRight;
             text.fontSize = 30;
-            table = new UT.TextTable(ui.GetOverworldPosition(0.4f, 0.90f), text, nCols, nRows, colWidths, rowHeights);
+            table = new UT.TextTable(ui.GetOverworldPosition(0.4f, 0.90f), text, nRows, nCols, rowHeights, colWidths);
         }
 
         public void SyncText()
@@ -150,7 +150,7 @@ namespace PMod.Overworld
             }
         }
 
-        public void SetVisbility(bool visibility)
+        public void SetVisibility(bool visibility)
         {
             table.SetVisibility(visibility);
             if (visibility)
@@ -168,8 +168,8 @@ namespace PMod.Overworld
 
         public void AdvanceCategory()
         {
-            var index1 = PModUtil.CircularNextIndex(CATEGORY_ORDER, activeCategory);
-            activeCategory = CATEGORY_ORDER[index1];
+            var nextIndex = PModUtil.CircularNextIndex(CATEGORY_ORDER, activeCategory);
+            activeCategory = CATEGORY_ORDER[nextIndex];
             PModAudio.PlaySFX(SOUND.SELECT_MISSION_HOVER);
 
             SyncText();

@@ -88,7 +88,7 @@ namespace PMod.Overworld.UI {
             }
         }
 
-        private void OnOverworldPlanetChange(PlanetChangeEventData starKind) {
+        private void OnOverworldPlanetChange(PlanetChangeEventData data) {
             HideAll();
         }
 

@@ -90,7 +90,7 @@ namespace PMod.Overworld.UI {
                 UpdateRecentScoresShown(up ? -1 : 1);
                 Show(lastShownRunId);
             } else {
-                bool result = table.Scroll(up ? -1 : 1);
+                table.Scroll(up ? -1 : 1);
             }
         }
 
@@ -122,10 +122,9 @@ namespace PMod.Overworld.UI {
         }
 
         private TimeSpan GetScrollCooldown(RunID shownRunId) {
-            TimeSpan cooldown = ShowingRecentScores()
+            return ShowingRecentScores()
                               ? TimeSpan.FromSeconds(0.15)
                               : TimeSpan.FromSeconds(1.0 / 25);
-            return cooldown;
         }
 
         /// <summary>
@@ -146,10 +145,10 @@ namespace PMod.Overworld.UI {
         /// on how Mathf.Clamp handles that.
         /// </summary>
         private void UpdateRecentScoresShown(int delta) {
-            int maxSupported = scoreHistory.GetScoreHistoryLength(lastShownRunId);
-            int historyLength = Math.Min(maxSupported, 20);
+            int historyLength = scoreHistory.GetScoreHistoryLength(lastShownRunId);
+            int maxShown = Math.Min(historyLength, 20);
             int updatedValue = GetRecentScoresShown() + delta;
-            saveFile.saveData.modOptions.recentScoresShown = Mathf.Clamp(updatedValue, 1, historyLength);
+            saveFile.saveData.modOptions.recentScoresShown = Mathf.Clamp(updatedValue, 1, maxShown);
         }
     }
 

@@ -36,7 +36,7 @@ namespace PMod.Overworld.UI {
             float headerY = 0.74f;
             float dy = 0.05f;
             float tableY = headerY - dy;
-            int NDS_SPLITS = 20;
+            int maxSplits = 20;
             int headerFontSize = 35;
             int tableFontSize = 25;
 
@@ -55,7 +55,7 @@ namespace PMod.Overworld.UI {
             float columnWidth = boundaryRect.x / 8;
             float height = boundaryRect.y / 30;
             Vector3 startPos = ui.GetOverworldPosition(0, tableY);
-            table = new TextTable(startPos, entryTemplate, NDS_SPLITS, 3, height, columnWidth);
+            table = new TextTable(startPos, entryTemplate, maxSplits, 3, height, columnWidth);
         }
 
         /// <summary>
@@ -68,19 +68,19 @@ namespace PMod.Overworld.UI {
             var runState = gameplay.CurrentRunState();
 
             // Try to show splits for the last played mission.
-            SplitTimes lastPlayedSplitTimes = splitsSave.GetLastComparisonSplits(runId);
+            SplitTimes comparisonSplits = splitsSave.GetLastComparisonSplits(runId);
             SplitTimes lastFinishedSplits   = overworld.LastPlayedSplits();
             bool playedLastPlayedMission = lastFinishedSplits != null && lastFinishedSplits.runId.Equals(runId);
             if (playedLastPlayedMission) {
-                if (lastPlayedSplitTimes == null && runState != null && runState.IsValidCompletion()) {
-                    lastPlayedSplitTimes = lastFinishedSplits;
+                if (comparisonSplits == null && runState != null && runState.IsValidCompletion()) {
+                    comparisonSplits = lastFinishedSplits;
                 }
-                LoadSplits(runId, lastFinishedSplits, lastPlayedSplitTimes);
+                LoadSplits(runId, lastFinishedSplits, comparisonSplits);
                 return;
             }
 
-            if (lastPlayedSplitTimes != null) {
-                LoadSplits(runId, null, lastPlayedSplitTimes);
+            if (comparisonSplits != null) {
+                LoadSplits(runId, null, comparisonSplits);
                 return;
             }
 
@@ -121,7 +121,7 @@ namespace PMod.Overworld.UI {
             int splitCount = comparison.splits.Count;
             string[] values = new string[splitCount * 3];
 
-            int deltaRunningTotal = 0;
+            int previousDelta = 0;
             for (int i = 0; i < splitCount; i++) {
                 string splitId = comparison.splits[i].id;
                 string deltaString = null;
@@ -140,8 +140,8 @@ namespace PMod.Overworld.UI {
                         // the previous computed split, meaning time was gained over that segment.
                         // For example, deltas of +30 and then +10 frames give true for the second
                         // split.
-                        deltaString = PModStrings.ConvertFramesToDelta(delta, delta < deltaRunningTotal);
-                        deltaRunningTotal = delta;
+                        deltaString = PModStrings.ConvertFramesToDelta(delta, delta < previousDelta);
+                        previousDelta = delta;
 
                         // Make split times after a DQ red
                         if (dqTime != null && dqTime.IsBefore(activeTime)) {
