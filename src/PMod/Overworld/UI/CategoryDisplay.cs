@@ -40,8 +40,6 @@ namespace PMod.Overworld.UI {
             // Find returns null and the following line throws.
             Transform menu = startsMover._uiCommon._text_title.transform.parent;
 
-            float dx = OverworldUIManager.earthBottomTextDx;
-
             Transform aButton = menu.Find("go_earchUI/GO_moonMode/Text_kettei/Image_aButton");
             shownObjects.Add(aButton.gameObject);
             aButton.GetComponent<KeyImageCheck>().iconKeyType = MyGame.InputStatus.KeyMap.Y;

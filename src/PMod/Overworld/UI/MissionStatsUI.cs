@@ -21,7 +21,6 @@ namespace PMod.Overworld.UI
         public MissionStatsUI()
         {
             Init();
-            var listenerId = GetType().ToString();
         }
 
         private void Init()

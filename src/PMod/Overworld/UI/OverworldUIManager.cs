@@ -30,7 +30,7 @@ namespace PMod.Overworld.UI {
         /// <summary>
         /// OVERWORLD_START is registered with priority 50 while the other handlers use 0, which
         /// sets where this handler runs relative to other subscribers such as CategoryDisplay.
-        /// CategoryDisplay reads earthBottomTextDx, which is set in this handler.
+        /// ReplayLastMissionUI reads earthBottomTextDx, which is set in this handler.
         /// </summary>
         public OverworldUIManager() {
             string subscriber = GetType().ToString();
