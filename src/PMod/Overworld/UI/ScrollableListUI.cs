@@ -123,8 +123,8 @@ namespace PMod.Overworld.UI {
 
         private TimeSpan GetScrollCooldown(RunID shownRunId) {
             return ShowingRecentScores()
-                              ? TimeSpan.FromSeconds(0.15)
-                              : TimeSpan.FromSeconds(1.0 / 25);
+                ? TimeSpan.FromSeconds(0.15)
+                : TimeSpan.FromSeconds(1.0 / 25);
         }
 
         /// <summary>
